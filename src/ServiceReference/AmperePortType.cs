@@ -1,7 +1,7 @@
 using System;
 using System.ServiceModel;
 
-namespace ServiceReference
+namespace TelleZa.QUAVETIA.MMG.ServiceLayer.ServiceReference
 {
     
     

@@ -1,7 +1,7 @@
 using System.CodeDom.Compiler;
 using System.ServiceModel;
 
-namespace ServiceReference
+namespace TelleZa.QUAVETIA.MMG.ServiceLayer.ServiceReference
 {
     [GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
     [ServiceContractAttribute(Namespace = "http://service.mmg.telleza.com/", ConfigurationName = "ServiceReference.MMGService")]

@@ -6,7 +6,7 @@ using System.CodeDom.Compiler;
 using System.ServiceModel;
 using System.ServiceModel.Channels;
 
-namespace ServiceReference {
+namespace TelleZa.QUAVETIA.MMG.ServiceLayer.ServiceReference {
     [GeneratedCodeAttribute("svcutil", "4.0.30319.1")]
     [Serializable()]
     [DebuggerStepThroughAttribute()]
@@ -205,6 +205,448 @@ namespace ServiceReference {
         }
         
         public getCacheValidityResponse(getCacheValidityResponseDTO @return) {
+            this.@return = @return;
+        }
+    }
+    
+    [GeneratedCodeAttribute("svcutil", "4.0.30319.1")]
+    [Serializable()]
+    [DebuggerStepThroughAttribute()]
+    [DesignerCategoryAttribute("code")]
+    [XmlTypeAttribute(Namespace="http://service.mmg.telleza.com/")]
+    public class errorInfoDTO {
+        
+        private int errorCodeField;
+        
+        private string errorMessageField;
+        
+        private bool isErrorField;
+        
+        [XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified, Order=0)]
+        public int errorCode {
+            get {
+                return this.errorCodeField;
+            }
+            set {
+                this.errorCodeField = value;
+            }
+        }
+        
+        [XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified, Order=1)]
+        public string errorMessage {
+            get {
+                return this.errorMessageField;
+            }
+            set {
+                this.errorMessageField = value;
+            }
+        }
+        
+        [XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified, Order=2)]
+        public bool isError {
+            get {
+                return this.isErrorField;
+            }
+            set {
+                this.isErrorField = value;
+            }
+        }
+    }
+    
+    [GeneratedCodeAttribute("svcutil", "4.0.30319.1")]
+    [Serializable()]
+    [DebuggerStepThroughAttribute()]
+    [DesignerCategoryAttribute("code")]
+    [XmlTypeAttribute(Namespace="http://service.mmg.telleza.com/")]
+    public class resetPasswordRequestDTO {
+        
+        private string usernameField;
+        
+        [XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified, Order=0)]
+        public string username {
+            get {
+                return this.usernameField;
+            }
+            set {
+                this.usernameField = value;
+            }
+        }
+    }
+    
+    [GeneratedCodeAttribute("svcutil", "4.0.30319.1")]
+    [Serializable()]
+    [DebuggerStepThroughAttribute()]
+    [DesignerCategoryAttribute("code")]
+    [XmlTypeAttribute(Namespace="http://service.mmg.telleza.com/")]
+    public class changePasswordResponseDTO {
+        
+        private byte[] certificateField;
+        
+        private bool changePasswordOkField;
+        
+        private errorInfoDTO errorInfoField;
+        
+        [XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified, DataType="base64Binary", Order=0)]
+        public byte[] certificate {
+            get {
+                return this.certificateField;
+            }
+            set {
+                this.certificateField = value;
+            }
+        }
+        
+        [XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified, Order=1)]
+        public bool changePasswordOk {
+            get {
+                return this.changePasswordOkField;
+            }
+            set {
+                this.changePasswordOkField = value;
+            }
+        }
+        
+        [XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified, Order=2)]
+        public errorInfoDTO errorInfo {
+            get {
+                return this.errorInfoField;
+            }
+            set {
+                this.errorInfoField = value;
+            }
+        }
+    }
+    
+    [GeneratedCodeAttribute("svcutil", "4.0.30319.1")]
+    [Serializable()]
+    [DebuggerStepThroughAttribute()]
+    [DesignerCategoryAttribute("code")]
+    [XmlTypeAttribute(Namespace="http://service.mmg.telleza.com/")]
+    public class verifyPasswordRequestDTO {
+        
+        private string passwordField;
+        
+        private string usernameField;
+        
+        [XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified, Order=0)]
+        public string password {
+            get {
+                return this.passwordField;
+            }
+            set {
+                this.passwordField = value;
+            }
+        }
+        
+        [XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified, Order=1)]
+        public string username {
+            get {
+                return this.usernameField;
+            }
+            set {
+                this.usernameField = value;
+            }
+        }
+    }
+    
+    [GeneratedCodeAttribute("svcutil", "4.0.30319.1")]
+    [Serializable()]
+    [DebuggerStepThroughAttribute()]
+    [DesignerCategoryAttribute("code")]
+    [XmlTypeAttribute(Namespace="http://service.mmg.telleza.com/")]
+    public class verifyPasswordResponseDTO {
+        
+        private errorInfoDTO errorInfoField;
+        
+        private System.DateTime pwdExpireDateField;
+        
+        private bool validField;
+        
+        [XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified, Order=0)]
+        public errorInfoDTO errorInfo {
+            get {
+                return this.errorInfoField;
+            }
+            set {
+                this.errorInfoField = value;
+            }
+        }
+        
+        [XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified, Order=1)]
+        public System.DateTime pwdExpireDate {
+            get {
+                return this.pwdExpireDateField;
+            }
+            set {
+                this.pwdExpireDateField = value;
+            }
+        }
+        
+        [XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified, Order=2)]
+        public bool valid {
+            get {
+                return this.validField;
+            }
+            set {
+                this.validField = value;
+            }
+        }
+    }
+    
+    [GeneratedCodeAttribute("svcutil", "4.0.30319.1")]
+    [Serializable()]
+    [DebuggerStepThroughAttribute()]
+    [DesignerCategoryAttribute("code")]
+    [XmlTypeAttribute(Namespace="http://service.mmg.telleza.com/")]
+    public class checkCertificateRequestDTO {
+        
+        private string aliasField;
+        
+        private long serialNumberField;
+        
+        [XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified, Order=0)]
+        public string alias {
+            get {
+                return this.aliasField;
+            }
+            set {
+                this.aliasField = value;
+            }
+        }
+        
+        [XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified, Order=1)]
+        public long serialNumber {
+            get {
+                return this.serialNumberField;
+            }
+            set {
+                this.serialNumberField = value;
+            }
+        }
+    }
+    
+    [GeneratedCodeAttribute("svcutil", "4.0.30319.1")]
+    [Serializable()]
+    [DebuggerStepThroughAttribute()]
+    [DesignerCategoryAttribute("code")]
+    [XmlTypeAttribute(Namespace="http://service.mmg.telleza.com/")]
+    public class checkCertificateResponseDTO {
+        
+        private errorInfoDTO errorInfoField;
+        
+        private bool validField;
+        
+        [XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified, Order=0)]
+        public errorInfoDTO errorInfo {
+            get {
+                return this.errorInfoField;
+            }
+            set {
+                this.errorInfoField = value;
+            }
+        }
+        
+        [XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified, Order=1)]
+        public bool valid {
+            get {
+                return this.validField;
+            }
+            set {
+                this.validField = value;
+            }
+        }
+    }
+    
+    [GeneratedCodeAttribute("svcutil", "4.0.30319.1")]
+    [Serializable()]
+    [DebuggerStepThroughAttribute()]
+    [DesignerCategoryAttribute("code")]
+    [XmlTypeAttribute(Namespace="http://service.mmg.telleza.com/")]
+    public class getCertificateRequestDTO {
+        
+        private string usernameField;
+        
+        [XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified, Order=0)]
+        public string username {
+            get {
+                return this.usernameField;
+            }
+            set {
+                this.usernameField = value;
+            }
+        }
+    }
+    
+    [GeneratedCodeAttribute("svcutil", "4.0.30319.1")]
+    [Serializable()]
+    [DebuggerStepThroughAttribute()]
+    [DesignerCategoryAttribute("code")]
+    [XmlTypeAttribute(Namespace="http://service.mmg.telleza.com/")]
+    public class getCertificateResponseDTO {
+        
+        private byte[] certificateField;
+        
+        private errorInfoDTO errorInfoField;
+        
+        [XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified, DataType="base64Binary", Order=0)]
+        public byte[] certificate {
+            get {
+                return this.certificateField;
+            }
+            set {
+                this.certificateField = value;
+            }
+        }
+        
+        [XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified, Order=1)]
+        public errorInfoDTO errorInfo {
+            get {
+                return this.errorInfoField;
+            }
+            set {
+                this.errorInfoField = value;
+            }
+        }
+    }
+    
+    [GeneratedCodeAttribute("svcutil", "4.0.30319.1")]
+    [Serializable()]
+    [DebuggerStepThroughAttribute()]
+    [DesignerCategoryAttribute("code")]
+    [XmlTypeAttribute(Namespace="http://service.mmg.telleza.com/")]
+    public class getCacheValidityRequestDTO {
+        
+        private string usernameField;
+        
+        [XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified, Order=0)]
+        public string username {
+            get {
+                return this.usernameField;
+            }
+            set {
+                this.usernameField = value;
+            }
+        }
+    }
+    
+    [GeneratedCodeAttribute("svcutil", "4.0.30319.1")]
+    [Serializable()]
+    [DebuggerStepThroughAttribute()]
+    [DesignerCategoryAttribute("code")]
+    [XmlTypeAttribute(Namespace="http://service.mmg.telleza.com/")]
+    public class getCacheValidityResponseDTO {
+        
+        private int cacheValidityField;
+        
+        private errorInfoDTO errorInfoField;
+        
+        [XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified, Order=0)]
+        public int cacheValidity {
+            get {
+                return this.cacheValidityField;
+            }
+            set {
+                this.cacheValidityField = value;
+            }
+        }
+        
+        [XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified, Order=1)]
+        public errorInfoDTO errorInfo {
+            get {
+                return this.errorInfoField;
+            }
+            set {
+                this.errorInfoField = value;
+            }
+        }
+    }
+    
+    [GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
+    [MessageContractAttribute(WrapperName="verifyPassword", WrapperNamespace="http://service.mmg.telleza.com/", IsWrapped=true)]
+    [DebuggerStepThroughAttribute()]
+    [EditorBrowsableAttribute(EditorBrowsableState.Advanced)]
+    public class verifyPassword {
+        
+        [MessageBodyMemberAttribute(Namespace="http://service.mmg.telleza.com/", Order=0)]
+        [XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public verifyPasswordRequestDTO request;
+        
+        public verifyPassword() {
+        }
+        
+        public verifyPassword(verifyPasswordRequestDTO request) {
+            this.request = request;
+        }
+    }
+    
+    [GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
+    [MessageContractAttribute(WrapperName="checkCertificate", WrapperNamespace="http://service.mmg.telleza.com/", IsWrapped=true)]
+    [DebuggerStepThroughAttribute()]
+    [EditorBrowsableAttribute(EditorBrowsableState.Advanced)]
+    public class checkCertificate {
+        
+        [MessageBodyMemberAttribute(Namespace="http://service.mmg.telleza.com/", Order=0)]
+        [XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public checkCertificateRequestDTO request;
+        
+        public checkCertificate() {
+        }
+        
+        public checkCertificate(checkCertificateRequestDTO request) {
+            this.request = request;
+        }
+    }
+    
+    [GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
+    [MessageContractAttribute(WrapperName="checkCertificateResponse", WrapperNamespace="http://service.mmg.telleza.com/", IsWrapped=true)]
+    [DebuggerStepThroughAttribute()]
+    [EditorBrowsableAttribute(EditorBrowsableState.Advanced)]
+    public class checkCertificateResponse {
+        
+        [MessageBodyMemberAttribute(Namespace="http://service.mmg.telleza.com/", Order=0)]
+        [XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public checkCertificateResponseDTO @return;
+        
+        public checkCertificateResponse() {
+        }
+        
+        public checkCertificateResponse(checkCertificateResponseDTO @return) {
+            this.@return = @return;
+        }
+    }
+    
+    [GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
+    [MessageContractAttribute(WrapperName="getCertificate", WrapperNamespace="http://service.mmg.telleza.com/", IsWrapped=true)]
+    [DebuggerStepThroughAttribute()]
+    [EditorBrowsableAttribute(EditorBrowsableState.Advanced)]
+    public class getCertificate {
+        
+        [MessageBodyMemberAttribute(Namespace="http://service.mmg.telleza.com/", Order=0)]
+        [XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public getCertificateRequestDTO request;
+        
+        public getCertificate() {
+        }
+        
+        public getCertificate(getCertificateRequestDTO request) {
+            this.request = request;
+        }
+    }
+    
+    [GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
+    [MessageContractAttribute(WrapperName="getCertificateResponse", WrapperNamespace="http://service.mmg.telleza.com/", IsWrapped=true)]
+    [DebuggerStepThroughAttribute()]
+    [EditorBrowsableAttribute(EditorBrowsableState.Advanced)]
+    public class getCertificateResponse {
+        
+        [MessageBodyMemberAttribute(Namespace="http://service.mmg.telleza.com/", Order=0)]
+        [XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public getCertificateResponseDTO @return;
+        
+        public getCertificateResponse() {
+        }
+        
+        public getCertificateResponse(getCertificateResponseDTO @return) {
             this.@return = @return;
         }
     }

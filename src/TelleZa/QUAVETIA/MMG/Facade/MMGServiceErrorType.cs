@@ -29,5 +29,10 @@ namespace TelleZa.QUAVETIA.MMG.Facade
 		/// Errore SOAP
 		/// </summary>
 		SOAPError = 509,
+
+		/// <summary>
+		/// Errore generico non gestito
+		/// </summary>
+		HandleError = 999,
 	}
 }

@@ -7,12 +7,8 @@ using System.ServiceModel.Configuration;
 using System.ServiceModel.Channels;
 using System.ServiceModel.Security;
 using TelleZa.QUAVETIA.MMG.Facade.Exceptions;
-using TelleZa.QUAVETIA.MMG.Facade.Entities;
 using TelleZa.QUAVETIA.MMG.Facade.Managers;
 using System.Security.Cryptography.X509Certificates;
-using TelleZa.QUAVETIA.MMG.ServiceLayer.SecurityChannel;
-using TelleZa.QUAVETIA.MMG.Facade.Bridge.Interfaces;
-using TelleZa.QUAVETIA.MMG.Facade.Bridge;
 using TelleZa.QUAVETIA.MMG.ServiceLayer.Exceptions;
 using Exception = System.Exception;
 

@@ -109,4 +109,83 @@ namespace TelleZa.QUAVETIA.MMG.ServiceLayer.ServiceReference {
             this.@return = @return;
         }
     }
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
+    [System.ServiceModel.MessageContractAttribute(WrapperName="sendMessageA", WrapperNamespace="http://ws.quavetia.example", IsWrapped=true)]
+    public partial class sendMessageA {
+        
+        [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://ws.quavetia.example", Order=0)]
+        public string servizio;
+        
+        [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://ws.quavetia.example", Order=1)]
+        public string mittente;
+        
+        [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://ws.quavetia.example", Order=2)]
+        public string hl7Buffer;
+        
+        public sendMessageA() {
+        }
+        
+        public sendMessageA(string servizio, string mittente, string hl7Buffer) {
+            this.servizio = servizio;
+            this.mittente = mittente;
+            this.hl7Buffer = hl7Buffer;
+        }
+    }
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
+    [System.ServiceModel.MessageContractAttribute(WrapperName="sendMessageAResponse", WrapperNamespace="http://ws.quavetia.example", IsWrapped=true)]
+    public partial class sendMessageAResponse {
+        
+        [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://ws.quavetia.example", Order=0)]
+        public string @return;
+        
+        public sendMessageAResponse() {
+        }
+        
+        public sendMessageAResponse(string @return) {
+            this.@return = @return;
+        }
+    }
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    public partial class AmperePortTypeClient : System.ServiceModel.ClientBase<AmperePortType>, AmperePortType {
+        
+        public AmperePortTypeClient(System.ServiceModel.Channels.Binding binding, System.ServiceModel.EndpointAddress remoteAddress) : 
+                base(binding, remoteAddress) {
+        }
+        
+        [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
+        sendMessageSResponse AmperePortType.sendMessageS(sendMessageS request) {
+            return base.Channel.sendMessageS(request);
+        }
+        
+        public string sendMessageS(string servizio, string mittente, string hl7Buffer) {
+            sendMessageS inValue = new sendMessageS();
+            inValue.servizio = servizio;
+            inValue.mittente = mittente;
+            inValue.hl7Buffer = hl7Buffer;
+            sendMessageSResponse retVal = ((AmperePortType)(this)).sendMessageS(inValue);
+            return retVal.@return;
+        }
+        
+        [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
+        sendMessageAResponse AmperePortType.sendMessageA(sendMessageA request) {
+            return base.Channel.sendMessageA(request);
+        }
+        
+        public string sendMessageA(string servizio, string mittente, string hl7Buffer) {
+            sendMessageA inValue = new sendMessageA();
+            inValue.servizio = servizio;
+            inValue.mittente = mittente;
+            inValue.hl7Buffer = hl7Buffer;
+            sendMessageAResponse retVal = ((AmperePortType)(this)).sendMessageA(inValue);
+            return retVal.@return;
+        }
+    }
 }
