@@ -1,5 +1,6 @@
 using System;
 using System.Windows.Forms;
+using TelleZa.QUAVETIA.MMG.Facade.Managers;
 using TelleZa.QUAVETIA.MMG.ServiceLayer;
 
 namespace TelleZa.QUAVETIA.MMG.Facade.Forms
@@ -15,6 +16,8 @@ namespace TelleZa.QUAVETIA.MMG.Facade.Forms
         private System.Windows.Forms.TextBox txtPassword;
         private System.Windows.Forms.Button btnConferma;
         private System.Windows.Forms.Button btnAnnulla;
+        private System.Windows.Forms.Button btnCambioPassword;
+        private System.Windows.Forms.Button btnPasswordDimenticata;
 
 
         public string TxtPassword
@@ -83,6 +86,30 @@ namespace TelleZa.QUAVETIA.MMG.Facade.Forms
             Close();
         }
 
+        private void btnCambioPassword_Click(object sender, EventArgs e)
+        {
+            AuthenticationManager.ChangePassword(_medico);
+        }
+
+        private void btnPasswordDimenticata_Click(object sender, EventArgs e)
+        {
+            using (MmgWebService proxyService = new MmgWebService())
+            {
+                MMG.ServiceLayer.ServiceReference.resetPasswordResponseDTO response = proxyService.resetPassword(_medico);
+
+                if (response.resetOk == true)
+                {
+                    Global.Logger.Info("Reset password for " + _medico + " completed");
+                    MessageBox.Show("Reset password eseguito con successo.", "Autenticazione medico", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                }
+                else
+                {
+                    Global.Logger.Error(String.Format("Autenticazione utente. Reset password KO. Code: {0} - Message: {1}", response.errorInfo.errorCode, response.errorInfo.errorMessage));
+                    MessageBox.Show("Impossibile procedere. Errore imprevisto.", "Autenticazione medico", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                }
+            }
+        }
+
         /// <summary>
         /// Clean up any resources being used.
         /// </summary>
@@ -111,6 +138,8 @@ namespace TelleZa.QUAVETIA.MMG.Facade.Forms
             this.txtPassword = new System.Windows.Forms.TextBox();
             this.btnConferma = new System.Windows.Forms.Button();
             this.btnAnnulla = new System.Windows.Forms.Button();
+            this.btnCambioPassword = new System.Windows.Forms.Button();
+            this.btnPasswordDimenticata = new System.Windows.Forms.Button();
             this.SuspendLayout();
             // 
             // lbMittenteValue
@@ -171,10 +200,32 @@ namespace TelleZa.QUAVETIA.MMG.Facade.Forms
             this.btnAnnulla.UseVisualStyleBackColor = true;
             this.btnAnnulla.Click += new System.EventHandler(this.btnAnnulla_Click);
             // 
+            // btnCambioPassword
+            // 
+            this.btnCambioPassword.Location = new System.Drawing.Point(17, 187);
+            this.btnCambioPassword.Name = "btnCambioPassword";
+            this.btnCambioPassword.Size = new System.Drawing.Size(150, 40);
+            this.btnCambioPassword.TabIndex = 6;
+            this.btnCambioPassword.Text = "Cambio password";
+            this.btnCambioPassword.UseVisualStyleBackColor = true;
+            this.btnCambioPassword.Click += new System.EventHandler(this.btnCambioPassword_Click);
+            // 
+            // btnPasswordDimenticata
+            // 
+            this.btnPasswordDimenticata.Location = new System.Drawing.Point(187, 187);
+            this.btnPasswordDimenticata.Name = "btnPasswordDimenticata";
+            this.btnPasswordDimenticata.Size = new System.Drawing.Size(150, 40);
+            this.btnPasswordDimenticata.TabIndex = 9;
+            this.btnPasswordDimenticata.Text = "Password dimenticata";
+            this.btnPasswordDimenticata.UseVisualStyleBackColor = true;
+            this.btnPasswordDimenticata.Click += new System.EventHandler(this.btnPasswordDimenticata_Click);
+            // 
             // AuthenticateForm
             // 
             this.AcceptButton = this.btnConferma;
-            this.ClientSize = new System.Drawing.Size(354, 193);
+            this.ClientSize = new System.Drawing.Size(354, 243);
+            this.Controls.Add(this.btnPasswordDimenticata);
+            this.Controls.Add(this.btnCambioPassword);
             this.Controls.Add(this.btnAnnulla);
             this.Controls.Add(this.btnConferma);
             this.Controls.Add(this.lbMittenteValue);
