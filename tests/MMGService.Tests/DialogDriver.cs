@@ -9,11 +9,14 @@ namespace MMGService.Tests
     /// <summary>
     /// Plays the doctor at the library's dialogs: a WinForms timer, ticking inside the dialog's
     /// own message loop, waits for each expected window (by its class) on top, then acts on it.
+    /// When no step can be played for 10 seconds it closes the open windows, so the test fails
+    /// instead of hanging.
     /// </summary>
     public sealed class DialogDriver : IDisposable
     {
         private readonly Queue<KeyValuePair<string, Action<Form>>> _steps = new Queue<KeyValuePair<string, Action<Form>>>();
         private readonly Timer _timer = new Timer { Interval = 100 };
+        private DateTime _lastStep = DateTime.Now;
 
         /// <summary>Texts of the message boxes shown, in order.</summary>
         public readonly List<string> Messages = new List<string>();
@@ -51,8 +54,11 @@ namespace MMGService.Tests
         private void Tick()
         {
             Form top = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible);
+            if (top != null && DateTime.Now - _lastStep > TimeSpan.FromSeconds(10))
+                top.Close();
             if (_steps.Count == 0 || top == null || top.GetType().Name != _steps.Peek().Key)
                 return;
+            _lastStep = DateTime.Now;
 
             // Mono's message box draws its text and keeps it in this field.
             FieldInfo text = top.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
