@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using TelleZa.QUAVETIA.MMG;
 using TelleZa.QUAVETIA.MMG.Facade;
 using TelleZa.QUAVETIA.MMG.Facade.Caching;
 using Xunit;
