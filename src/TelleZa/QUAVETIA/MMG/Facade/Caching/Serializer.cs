@@ -42,6 +42,8 @@ namespace TelleZa.QUAVETIA.MMG.Facade.Caching
 
             Stream readStream = File.Open(filename, FileMode.Open);
             BinaryFormatter bin = new BinaryFormatter();
+            // Il file di cache puo' contenere solo InfoUserAuthentication: ogni altro tipo viene rifiutato
+            bin.Binder = new CacheBinder();
 
             using (RijndaelManaged myRijndael = new RijndaelManaged())
             {
@@ -58,6 +60,17 @@ namespace TelleZa.QUAVETIA.MMG.Facade.Caching
             readStream.Close();
             readStream.Dispose();
             return objectToSerialize;
+        }
+
+        private class CacheBinder : SerializationBinder
+        {
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                if (typeName != typeof(InfoUserAuthentication).FullName)
+                    throw new SerializationException("Type not allowed in cache file: " + typeName);
+
+                return typeof(InfoUserAuthentication);
+            }
         }
     }
 }
