@@ -81,7 +81,7 @@ namespace TelleZa.QUAVETIA.MMG.Facade.Managers
                     authenticateForm.TxtPassword,
                     mittente,
                     tmpDate,
-                    Convert.ToInt64(mmgCertificate.SerialNumber, 16),
+                    Facade.Managers.CertificateManager.GetSerialNumber(mmgCertificate),
                     mmgCertificate.NotBefore,
                     mmgCertificate.NotAfter);
 

@@ -102,7 +102,7 @@ namespace TelleZa.QUAVETIA.MMG.Facade.Managers
                 x509Store.Close();
 
                 // clear store
-                CleanX509Store(subject, Convert.ToInt64(cert.SerialNumber, 16));
+                CleanX509Store(subject, GetSerialNumber(cert));
             }
             catch (Exception ex)
             {
@@ -132,7 +132,7 @@ namespace TelleZa.QUAVETIA.MMG.Facade.Managers
                 {
                     if (dtNow >= c.NotBefore && dtNow <= c.NotAfter)
                     {
-                        Int64 serialNumber = Convert.ToInt64(c.SerialNumber, 16);
+                        Int64 serialNumber = GetSerialNumber(c);
                         using (MmgWebService service = new MmgWebService())
                         {
                             MMG.ServiceLayer.ServiceReference.checkCertificateResponseDTO response = service.checkCertificate(subject, userPassword, serialNumber);
@@ -200,7 +200,7 @@ namespace TelleZa.QUAVETIA.MMG.Facade.Managers
                 X509Certificate2Collection collection = x509Store.Certificates.Find(X509FindType.FindBySubjectName, subject, false);
                 foreach (X509Certificate2 c in collection)
                 {
-                    Int64 serialNumber = Convert.ToInt64(c.SerialNumber, 16);
+                    Int64 serialNumber = GetSerialNumber(c);
                     if (serialNumber != validSerialNumber)
                     {
                         x509Store.Remove(c);
@@ -214,6 +214,15 @@ namespace TelleZa.QUAVETIA.MMG.Facade.Managers
             {
                 throw new Exception("Error CleanX509Store(). " + ex.Message);
             }
+        }
+
+        /// <summary>
+        /// return the serial number as Int64: its low 64 bits, as serial numbers longer than 8 bytes don't fit
+        /// </summary>
+        public static Int64 GetSerialNumber(X509Certificate2 cert)
+        {
+            String serialNumber = cert.SerialNumber;
+            return Convert.ToInt64(serialNumber.Substring(Math.Max(0, serialNumber.Length - 16)), 16);
         }
 
         /// <summary>
