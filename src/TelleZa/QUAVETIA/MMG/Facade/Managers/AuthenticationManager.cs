@@ -190,7 +190,9 @@ namespace TelleZa.QUAVETIA.MMG.Facade.Managers
                 byte[] buffer = Encoding.ASCII.GetBytes(data);
                 int timeout = 1500;
 
-                PingReply reply = pingSender.Send(serviceAddress.Host, timeout, buffer, options);
+                PingReply reply;
+                using (pingSender)
+                    reply = pingSender.Send(serviceAddress.Host, timeout, buffer, options);
                 if (reply.Status == IPStatus.Success)
                 {
                     returnValue = true;
