@@ -410,6 +410,12 @@ namespace TelleZa.QUAVETIA.MMG
                 }
 
                 string nameFile = DateTime.Now.ToString("yyyyMMddHHmmssffff");
+                // A message queued earlier in the same clock tick holds this name: wait for the next tick
+                while (File.Exists(".\\queue\\" + nameFile + ".ini"))
+                {
+                    System.Threading.Thread.Sleep(1);
+                    nameFile = DateTime.Now.ToString("yyyyMMddHHmmssffff");
+                }
 
                 if (Facade.Global.Logger.IsInfoEnabled)
                 {
