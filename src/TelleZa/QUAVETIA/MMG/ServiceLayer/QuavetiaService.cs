@@ -21,6 +21,8 @@ namespace TelleZa.QUAVETIA.MMG.ServiceLayer
     internal class QuavetiaService: IDisposable
     {
         private AmperePortTypeClient _client;
+        // The authentication whose credentials and certificate the open client carries.
+        private Facade.Caching.InfoUserAuthentication _clientAuthentication;
 
         #region COSTRUTTORI
         public QuavetiaService()
@@ -201,10 +203,14 @@ namespace TelleZa.QUAVETIA.MMG.ServiceLayer
         {
             try
             {
-                // A channel that is already open is reused as is. Its credentials and certificate
-                // stay those of the first sender, even if a later call passes a different alias.
-                if (_client == null || _client.State != CommunicationState.Opened)
+                // A channel that is already open is reused only for the authentication it was opened
+                // with. Another sender, or a reloaded authentication, gets a new channel, and the old
+                // one is closed (or aborted when faulted).
+                if (_client == null || _client.State != CommunicationState.Opened || _clientAuthentication != Global.InfoUserAuthenticated)
                 {                    
+                    if (_client != null)
+                        CloseChannel();
+
                     CustomBinding customBinding = this.GetCustomHttpBinding();                    
                     // The DNS identity uses the certificate alias, so the server certificate's
                     // name is expected to match the alias.
@@ -217,6 +223,7 @@ namespace TelleZa.QUAVETIA.MMG.ServiceLayer
                     // beforehand. That is why the send methods authenticate first.
                     _client.ClientCredentials.UserName.UserName = Global.InfoUserAuthenticated.UserName;
                     _client.ClientCredentials.UserName.Password = Global.InfoUserAuthenticated.Password;                   
+                    _clientAuthentication = Global.InfoUserAuthenticated;
 
                     // The client certificate and the expected service certificate are both looked
                     // up by subject name in the CurrentUser\My store. If no match is found,
