@@ -34,7 +34,7 @@ namespace TelleZa.QUAVETIA.MMG.Facade.Forms
             lbMittenteValue.Text = medico;
         }
 
-        private void btnAutenticazione_Click(object sender, EventArgs e)
+        private void btnConferma_Click(object sender, EventArgs e)
         {
             Close();
         }
@@ -95,7 +95,7 @@ namespace TelleZa.QUAVETIA.MMG.Facade.Forms
             this.btnConferma.TabIndex = 4;
             this.btnConferma.Text = "Conferma";
             this.btnConferma.UseVisualStyleBackColor = true;
-            this.btnConferma.Click += new System.EventHandler(this.btnAutenticazione_Click);
+            this.btnConferma.Click += new System.EventHandler(this.btnConferma_Click);
             // 
             // lbInfoMessage
             // 
