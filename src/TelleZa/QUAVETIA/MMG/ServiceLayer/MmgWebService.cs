@@ -251,7 +251,7 @@ namespace TelleZa.QUAVETIA.MMG.ServiceLayer
                 if (getCacheValidityResponse == null || getCacheValidityResponse.errorInfo.isError || getCacheValidityResponse.cacheValidity == 0)
                 {
                     cacheValidityMinutes = 120;
-                    Global.Logger.Warn("MmgWebService.getCacheValidity() dont't return a valid value. The cache validiy is set to default value: " + 120 + " minuts");
+                    Global.Logger.Warn("MmgWebService.getCacheValidity() dont't return a valid value. The cache validiy is set to default value: " + cacheValidityMinutes + " minuts");
                 }                    
                 else
                 {
