@@ -18,7 +18,7 @@ namespace TelleZa.QUAVETIA.MMG
 
         static MMGService()
         {
-            Facade.Global.Logger = TelleZa.QUAVETIA.MMG.Facade.Configuration.Logger.Create();
+            Facade.Global.Logger = Logger.Create();
             Facade.Global.Logger.Info("+++++++++++++++++ Inizialize DLL MMGService +++++++++++++++++");
         }
 
@@ -336,9 +336,7 @@ namespace TelleZa.QUAVETIA.MMG
                                 Facade.Global.Logger.Debug("Buffer: " + buf);
                             }
 
-                            string tmpRespA = string.Empty;
-
-                            tmpRespA = serviceQuavetia.sendMessageA(servizio, mittenteLogged, mittente, buf);
+                            string tmpRespA = serviceQuavetia.sendMessageA(servizio, mittenteLogged, mittente, buf);
 
                             if (msgCount == files.Length)
                             {

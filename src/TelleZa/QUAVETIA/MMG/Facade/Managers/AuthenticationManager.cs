@@ -53,17 +53,16 @@ namespace TelleZa.QUAVETIA.MMG.Facade.Managers
             {
                 Global.Logger.Info(@"MMG authentication NOT found in cache. Creating item cache for MMG: " + mittente);
 
-                if (!Facade.Managers.AuthenticationManager.IsHostServiceAvailable(Global.UriQuavetiaService))
+                if (!IsHostServiceAvailable(Global.UriQuavetiaService))
                     throw new Exception("Host connection is down!");
 
                 AuthenticateForm authenticateForm = new AuthenticateForm(mittente);
                 authenticateForm.ShowDialog();
 
-                bool userIsAuthenticated = authenticateForm.UserAuthenticated;
-                if (!userIsAuthenticated)
+                if (!authenticateForm.UserAuthenticated)
                     throw new Exception("MMG authentication failed!");
 
-                X509Certificate2 mmgCertificate = Facade.Managers.CertificateManager.CheckClientCertificate(mittente, authenticateForm.TxtPassword);
+                X509Certificate2 mmgCertificate = CertificateManager.CheckClientCertificate(mittente, authenticateForm.TxtPassword);
 
                 DateTime cachePasswordExpireDate;
 
@@ -81,7 +80,7 @@ namespace TelleZa.QUAVETIA.MMG.Facade.Managers
                     authenticateForm.TxtPassword,
                     mittente,
                     tmpDate,
-                    Facade.Managers.CertificateManager.GetSerialNumber(mmgCertificate),
+                    CertificateManager.GetSerialNumber(mmgCertificate),
                     mmgCertificate.NotBefore,
                     mmgCertificate.NotAfter);
 

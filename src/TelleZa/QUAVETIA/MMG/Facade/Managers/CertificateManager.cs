@@ -233,7 +233,7 @@ namespace TelleZa.QUAVETIA.MMG.Facade.Managers
             String password = String.Empty;
 
             Global.Logger.Debug("Show dialog for get certificate password");
-            TelleZa.QUAVETIA.MMG.Facade.Forms.CertificateForm certForm = new Forms.CertificateForm(subject);
+            Forms.CertificateForm certForm = new Forms.CertificateForm(subject);
             certForm.ShowDialog();
             password = certForm.TxtPassword;
             certForm.Dispose();
